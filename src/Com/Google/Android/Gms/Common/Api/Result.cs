@@ -1,0 +1,8 @@
+namespace Com.Google.Android.Gms.Common.Api {
+	/// <summary>
+	/// Any Play services result that exposes its Status.
+	/// </summary>
+	public interface Result {
+		Status getStatus();
+	}
+}
