@@ -26,12 +26,15 @@ public class AnalyticsHelper : MonoBehaviour
 	//Eventos do GoogleAnalytics
 	private static void GoogleLogEvent(string categoria, string acao, string label, long value)
 	{
+		GoogleAnalytics.LogEvent(categoria, acao, label, value);
 	}
 	private static void GoogleLogEvent(string categoria, string acao, string label)
 	{
+		GoogleLogEvent(categoria, acao, label, 0);
 	}
 	private static void GoogleLogEvent(string categoria, string acao)
 	{
+		GoogleLogEvent(categoria, acao, string.Empty);
 	}
 	
 	//Eventos do UnityAnalytics

@@ -97,9 +97,9 @@ public class AnunciosHelper : MonoBehaviour
         if(PlayerPrefs.HasKey("RmvAds") && PlayerPrefs.GetInt("RmvAds") == 1){
 			removeuAds = true;
 		}
-		// AdMob serves the OTHER and SAMSUNG platforms and Amazon serves AMAZON; on Amazon the
+		// AdMob serves the GOOGLE_PLAY and SAMSUNG platforms and Amazon serves AMAZON; on Amazon the
 		// helper is never created when ads were removed.
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.OTHER || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
 		    MobileAds.Initialize (appId);
     		//Rewarded
             rewardBasedVideo = RewardBasedVideoAd.Instance;
@@ -144,7 +144,7 @@ public class AnunciosHelper : MonoBehaviour
         if(removeuAds){
             return;
         }
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.OTHER || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
 			Debug.Log ("Requisitando Anuncio AdMob Intersticial (Starting ad)");
 			anuncio = new InterstitialAd (requestId);
 			anuncio.OnAdLoaded += HandleOnAdLoaded;
@@ -163,7 +163,7 @@ public class AnunciosHelper : MonoBehaviour
         if(removeuAds){
             return;
         }
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.OTHER || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
 		    // Throws if called before RequisitarAnuncio has created the interstitial.
 		    if (anuncio.IsLoaded ()) {
                 AnalyticsHelper.AnuncioFoiIniciado(false, AdvertisingNetwork.AdMob, "Tela de Pontos");

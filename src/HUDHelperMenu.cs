@@ -178,7 +178,7 @@ public class HUDHelperMenu : HUDHelper {
 
       //Plataformas diferentes de Google e Samsung não tem suporte ao Play Games Services e não
       //aparecerá a opção para conectar ao Google Games
-      if (GameInfo.GetPlataformaAndroid () != PlataformaAndroid.GOOGLE &&
+      if (GameInfo.GetPlataformaAndroid () != PlataformaAndroid.GOOGLE_PLAY &&
          GameInfo.GetPlataformaAndroid () != PlataformaAndroid.SAMSUNG) {
          checkboxSocial.gameObject.SetActive (false);
       }

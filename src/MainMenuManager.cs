@@ -126,7 +126,7 @@ public class MainMenuManager : MonoBehaviour
 	
 		// On Google and Samsung builds, the social login popup is shown until the player answers
 		// once, which creates the Social key.
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG)
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG)
 		{
 			if(!PlayerPrefs.HasKey("Social"))
 			{
@@ -556,7 +556,7 @@ public class MainMenuManager : MonoBehaviour
 	{
 		string url = "http://www.studio.example/";
 		
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE)
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY)
 		{
 			url = "market://search?q=pub:Example Studio";
 		}else if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.AMAZON)
@@ -577,7 +577,7 @@ public class MainMenuManager : MonoBehaviour
 	{
 		string url = "http://www.studio.example/";
 		
-		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE)
+		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY)
 		{
 			url = "market://details?id=com.ExampleStudio.BlockyGate";
 		}else if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.AMAZON)

@@ -19,7 +19,7 @@ public class ProdutoIAP
     {
         string c = codigo;
 
-        if (GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE)
+        if (GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY)
         {
             c = codGooglePlay;
         }

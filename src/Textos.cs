@@ -144,7 +144,10 @@ public class Textos {
             case SystemLanguage.Spanish:
                  instance = new Textos_ES();
             break;
-            // Any language other than Portuguese and Spanish gets English.
+            case SystemLanguage.Japanese:
+                 instance = new Textos_JP();
+            break;
+            // Any language other than Portuguese, Spanish and Japanese gets English.
             default:
                 instance = new Textos();
             break;
