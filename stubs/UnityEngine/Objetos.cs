@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -85,6 +86,8 @@ namespace UnityEngine
             foreach (var c in componentes) if (c is T t) return t;
             return null;
         }
+
+        public T[] GetComponents<T>() where T : class => componentes.OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>() where T : class
         {
