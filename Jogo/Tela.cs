@@ -15,6 +15,7 @@ namespace Jogo
         {
             var s = new StringBuilder("=== " + SceneManager.GetActiveScene().name + " ===\n");
             foreach (var raiz in Motor.Objetos.Where(o => o.transform.parent == null).ToList()) Descrever(raiz, s);
+            if (LevelManager.EstaNoite()) s.Append("  noite: luzes acesas\n");
             string faixas = Faixas();
             if (faixas != null) s.Append("  proximos: " + faixas + "\n");
             return s.ToString();
