@@ -100,13 +100,34 @@ namespace Jogo.Tests
             return this;
         }
 
+        /// <summary>O proximo veiculo ou item: o lado da tela e, num item, o tipo.</summary>
+        public string ProximoCompleto => Tela.Split('\n').First(l => l.Contains("proximos:")).Split(':')[1].Split(',')[0].Trim();
+
         /// <summary>O lado da tela do proximo veiculo.</summary>
-        public string Proximo => Tela.Split('\n').First(l => l.Contains("proximos:")).Split(':')[1].Trim().Split(' ', ',')[0];
+        public string Proximo => ProximoCompleto.Split(' ')[0];
 
         /// <summary>Aperta o lado certo n vezes.</summary>
         public void Acertar(int n)
         {
             for (int i = 0; i < n; i++) Executar("clicar " + (Proximo == "direita" ? "btDireita" : "btEsquerda"));
+        }
+
+        /// <summary>O numero na linha "rotulo: N" da tela, ou -1 se ela nao esta na tela.</summary>
+        public int Numero(string rotulo)
+        {
+            string linha = Tela.Split('\n').FirstOrDefault(l => l.StartsWith("  " + rotulo + ": "));
+            return linha == null ? -1 : int.Parse(linha.Substring(rotulo.Length + 4).Split(' ', '%')[0]);
+        }
+
+        /// <summary>Joga certo ate a pontuacao; no modo automatico de um item, deixa o jogo jogar.</summary>
+        public void AcertarAte(int alvo)
+        {
+            for (int i = 0; Numero("acertos") < alvo; i++)
+            {
+                Assert.True(i < 5000 && Numero("acertos") >= 0, "a partida acabou antes de " + alvo);
+                if (Tela.Contains("[btDireita]")) Acertar(1);
+                else Executar("quadros 6");
+            }
         }
 
         public void Errar() => Executar("clicar " + (Proximo == "direita" ? "btEsquerda" : "btDireita"));
