@@ -130,7 +130,13 @@ namespace Jogo.Tests
             }
         }
 
-        public void Errar() => Executar("clicar " + (Proximo == "direita" ? "btEsquerda" : "btDireita"));
+        /// <summary>Aperta o lado errado, esperando o fim do modo automatico de um item.</summary>
+        public void Errar()
+        {
+            while (!Tela.Contains("[btDireita]")) Executar("quadros 6");
+            Executar("clicar " + (Proximo == "direita" ? "btEsquerda" : "btDireita"));
+        }
+
 
         public void Dispose()
         {
