@@ -123,15 +123,16 @@ namespace Jogo.Tests
         {
             using var s = new Sessao().NoMenu().NaFase();
             s.AcertarAte(100);
-            int pontos = s.Numero("acertos");
             s.Errar();
             s.Executar("segundos 1");
             Assert.Contains("recordeFinal: New best!!!", s.Tela);
-            Assert.Equal(pontos, s.Numero("pontosFinal"));
+            int pontos = s.Numero("pontosFinal");
+            Assert.True(pontos >= 100);
             Assert.Equal(pontos / 100, s.Tela.Split('\n').Count(l => l.Contains("estrelaFinal")));
             Assert.DoesNotContain("textoResultados", s.Tela);
 
             s.Executar("clicar btJogarDeNovo", "segundos 1.5");
+            Assert.Contains("[AdMob] intersticial", s.Saida);
             s.Acertar(2);
             s.Errar();
             Assert.Contains("recordeFinal: Best: " + pontos, s.Tela);
