@@ -28,7 +28,10 @@ namespace GoogleMobileAds.Api
     {
         readonly string unidade;
         bool carregado;
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
+
+        /// <summary>So ao tocar no anuncio, o que aqui nao acontece.</summary>
+        public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
 
         public InterstitialAd(string unidade) { this.unidade = unidade; }
 

@@ -60,7 +60,8 @@ namespace Jogo.Tests
         /// <summary>Quanto a barra desce num segundo, fora do tempo congelado e do modo automatico.</summary>
         static int Drenagem(Sessao s)
         {
-            while (s.Tela.Contains("barraDeTempoCongelada") || !s.Tela.Contains("[btDireita]")) s.Executar("segundos 0.5");
+            for (int i = 0; i < 40 && (s.Tela.Contains("barraDeTempoCongelada") || !s.Tela.Contains("[btDireita]")); i++)
+                s.Executar("segundos 0.5");
             s.Executar("quadros 30");
             int antes = s.Numero("barraDeTempo");
             s.Executar("segundos 1");

@@ -133,7 +133,7 @@ namespace Jogo.Tests
         /// <summary>Aperta o lado errado, esperando o fim do modo automatico de um item.</summary>
         public void Errar()
         {
-            while (!Tela.Contains("[btDireita]")) Executar("quadros 6");
+            for (int i = 0; i < 200 && !Tela.Contains("[btDireita]"); i++) Executar("quadros 6");
             Executar("clicar " + (Proximo == "direita" ? "btEsquerda" : "btDireita"));
         }
 
