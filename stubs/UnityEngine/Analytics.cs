@@ -5,11 +5,11 @@ using System.Linq;
 
 namespace UnityEngine.Analytics
 {
-    public enum StoreType { Soft, Premium }
-    public enum AdvertisingNetwork { None, AdMob, Google, UnityAds }
-    public enum AuthorizationNetwork { None, Internal, Facebook, Twitter, Google, GameCenter }
-    public enum ShareType { None, TextOnly, Image, Video }
-    public enum SocialNetwork { None, Facebook, Twitter }
+    public enum StoreType { Soft }
+    public enum AdvertisingNetwork { AdMob, Google, UnityAds }
+    public enum AuthorizationNetwork { Google }
+    public enum ShareType { TextOnly }
+    public enum SocialNetwork { Twitter }
 
     public static class AnalyticsEvent
     {

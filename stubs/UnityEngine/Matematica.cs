@@ -66,7 +66,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static int Max(int a, int b) => Math.Max(a, b);
         public static float Ceil(float f) => (float)Math.Ceiling(f);
         public static float Clamp01(float f) => Math.Clamp(f, 0, 1);

@@ -38,7 +38,7 @@ namespace UnityEngine
             GameObject copia = Motor.Clonar(origem, mapa);
             copia.name = origem.name + "(Clone)";
             copia.transform.position = posicao;
-            Motor.Registrar(copia);
+            Motor.AtualizarArvore(copia);
             return (Object)mapa[original];
         }
 
@@ -89,14 +89,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() where T : class => componentes.OfType<T>().ToArray();
 
-        public T GetComponentInChildren<T>() where T : class
-        {
-            var proprio = GetComponent<T>();
-            if (proprio != null) return proprio;
-            foreach (var f in transform.filhos) { var t = f.gameObject.GetComponentInChildren<T>(); if (t != null) return t; }
-            return null;
-        }
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type tipo)
@@ -145,8 +137,6 @@ namespace UnityEngine
         }
 
         public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
-        public int childCount => filhos.Count;
-        public Transform GetChild(int i) => filhos[i];
         public IEnumerator GetEnumerator() => filhos.GetEnumerator();
     }
 
@@ -178,8 +168,6 @@ namespace UnityEngine
             }
             return Motor.IniciarRotina(this, rotina);
         }
-
-        public void StopAllCoroutines() => Motor.rotinas.RemoveAll(r => r.dono == this);
     }
 
     public class YieldInstruction { }

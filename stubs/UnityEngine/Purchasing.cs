@@ -9,11 +9,11 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum AppStore { NotSpecified, GooglePlay, AmazonAppStore, SamsungApps }
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum AppStore { GooglePlay, AmazonAppStore, SamsungApps }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable }
 
     public static class GooglePlay { public const string Name = "GooglePlay"; }
     public static class AppleAppStore { public const string Name = "AppleAppStore"; }

@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time => (float)tempo;
         public static float timeScale = 1;
-        public static int frameCount => (int)Motor.quadro;
 
         /// <summary>Um quadro fixo de 1/targetFrameRate segundos (60 por padrao), escalado por timeScale.</summary>
         internal static void Avancar()
@@ -28,7 +27,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Return, Escape, Space, Pause, H, LeftArrow, RightArrow, Joystick1Button0 }
+    public enum KeyCode { Escape, Pause, H, Joystick1Button0 }
 
     /// <summary>O hospedeiro aperta teclas e o botao Horizontal para um quadro.</summary>
     public static class Input
@@ -52,9 +51,9 @@ namespace UnityEngine
         }
     }
 
-    public enum SystemLanguage { English, Portuguese, Spanish, Japanese, French, German, Unknown }
+    public enum SystemLanguage { English, Portuguese, Spanish, Japanese, Unknown }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -73,8 +72,6 @@ namespace UnityEngine
                     case "pt": return SystemLanguage.Portuguese;
                     case "es": return SystemLanguage.Spanish;
                     case "ja": return SystemLanguage.Japanese;
-                    case "fr": return SystemLanguage.French;
-                    case "de": return SystemLanguage.German;
                     case "en": return SystemLanguage.English;
                     default: return SystemLanguage.Unknown;
                 }
