@@ -8,17 +8,16 @@ namespace Jogo
     /// <summary>Pecas para montar as cenas e os prefabs: objetos com nome, textos, botoes e arte em branco.</summary>
     static class Construcao
     {
-        public static GameObject Objeto(string nome, GameObject pai = null, bool ativo = true)
-        {
-            var go = new GameObject(nome, pai != null && pai.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
-            go.transform.parent = pai?.transform;
-            go.SetActive(ativo);
-            return go;
-        }
+        /// <summary>Um objeto de cena; sob um painel de interface, tambem de interface.</summary>
+        public static GameObject Objeto(string nome, GameObject pai = null, bool ativo = true) =>
+            Criar(nome, pai, ativo, pai != null && pai.transform is RectTransform);
 
-        public static GameObject Painel(string nome, GameObject pai = null, bool ativo = true)
+        /// <summary>Um objeto de interface (RectTransform).</summary>
+        public static GameObject Painel(string nome, GameObject pai = null, bool ativo = true) => Criar(nome, pai, ativo, true);
+
+        static GameObject Criar(string nome, GameObject pai, bool ativo, bool deInterface)
         {
-            var go = new GameObject(nome, typeof(RectTransform));
+            var go = new GameObject(nome, deInterface ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
             go.transform.parent = pai?.transform;
             go.SetActive(ativo);
             return go;
