@@ -3,7 +3,7 @@
 # http_proxy. Os comandos do jogo vem da entrada padrao, um por linha.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build BlockyGate.slnx -nologo -v q >&2
+dotnet build Jogo.slnx -nologo -v q >&2
 porta=${HORA_PORTA:-8089}
 dotnet stubs/ServidorHora/bin/Debug/net10.0/ServidorHora.dll "$porta" >/dev/null &
 servidor=$!

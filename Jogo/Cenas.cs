@@ -207,7 +207,7 @@ namespace Jogo
             lm.nomeDoNivel = nome;
             lm.mCamera = cam;
             lm.luzPrincipal = Componente<Light>("Luz");
-            lm.temNoturno = nome != "Militar";
+            lm.temNoturno = true;
             lm.corDaLuzNoite = new Color(0.3f, 0.3f, 0.6f);
             lm.intensidadeDaLuz = 0.4f;
             lm.corAmbienteNoite = new Color(0.1f, 0.1f, 0.2f);

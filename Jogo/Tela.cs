@@ -15,7 +15,8 @@ namespace Jogo
         {
             var s = new StringBuilder("=== " + SceneManager.GetActiveScene().name + " ===\n");
             foreach (var raiz in Motor.Objetos.Where(o => o.transform.parent == null).ToList()) Descrever(raiz, s);
-            if (LevelManager.EstaNoite()) s.Append("  noite: luzes acesas\n");
+            if (LevelManager.EstaNoite()) s.Append("  noite: luzes acesas" + string.Concat(Motor.Objetos.Where(o => o.activeInHierarchy
+                && o.transform.parent && o.transform.parent.GetComponent<PiscaProjector>()).Select(o => ", " + o.name)) + "\n");
             string faixas = Faixas();
             if (faixas != null) s.Append("  proximos: " + faixas + "\n");
             return s.ToString();

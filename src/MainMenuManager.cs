@@ -709,7 +709,7 @@ public class MainMenuManager : MonoBehaviour
 		}		
 	}
 
-	string timeData,dataAtual;
+	static string timeData,dataAtual;
 
 	int quantidadePresenteada;
 	bool dobrouPresentes;

@@ -175,7 +175,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            pedido = cliente.GetStringAsync(url);
+            pedido = Application.internetReachability == NetworkReachability.NotReachable
+                ? Task.FromException<string>(new HttpRequestException("offline")) : cliente.GetStringAsync(url);
         }
 
         /// <summary>O quadro espera a resposta, como uma rede rapida frente ao relogio do jogo.</summary>

@@ -22,24 +22,29 @@ namespace Jogo.Tests
         }
 
         [Fact]
-        public void ANoiteAcendeAsLuzesEOsProjetoresPiscam()
+        public void ANoiteAcendeAsLuzesOsProjetoresPiscamEContaAConquistaNoturna()
         {
-            using var s = new Sessao().NoMenu().NaFase();
+            using var s = new Sessao(antes: () => { PlayerInfo.GetInstance().DesbloquearNivel("Militar"); PlayerInfo.GetInstance().Salvar(); });
+            s.Executar("segundos 5", "clicar btConectarSocial", "segundos 4", "clicar btDireita");
+            s.NaFase();
             for (int i = 0; i < 100 && !s.Tela.Contains("noite: luzes acesas"); i++)
             {
                 s.Errar();
                 s.Executar("clicar btJogarDeNovo", "segundos 1.5");
             }
+            Assert.Equal("Militar", s.Cena);
             Assert.Contains("noite: luzes acesas", s.Tela);
             var luz = Motor.Objetos.First(o => o.name == "Luz").GetComponent<Light>();
             Assert.Equal(0.4f, luz.intensity);
             Assert.Equal(LightShadows.None, luz.shadows);
             Assert.Contains(Motor.Objetos, o => o.name == "farois" && o.activeInHierarchy);
-            var a = Motor.Objetos.First(o => o.name == "projetorA");
-            var c = Motor.Objetos.First(o => o.name == "projetorC");
-            var vistos = Enumerable.Range(0, 8).Select(_ => { s.Executar("quadros 1"); return (a.activeSelf, c.activeSelf); }).ToList();
-            Assert.All(vistos, v => Assert.NotEqual(v.Item1, v.Item2));
-            Assert.Equal(4, vistos.Count(v => v.Item1));
+            var noites = Enumerable.Range(0, 8).Select(_ => { s.Executar("quadros 1"); return s.Tela.Split('\n').First(l => l.Contains("noite:")); }).ToList();
+            Assert.All(noites, n => Assert.True(n.EndsWith(", projetorA, projetorB") || n.EndsWith(", projetorC, projetorD"), n));
+            Assert.Equal(4, noites.Count(n => n.EndsWith("projetorB")));
+            s.AcertarAte(50);
+            s.Errar();
+            s.Executar("clicar btConquistas");
+            Assert.Contains("ACHIEVEMENT_SENTRY_TIME_ID", s.Saida);
         }
 
         [Fact]

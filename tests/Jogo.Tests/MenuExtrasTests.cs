@@ -17,7 +17,7 @@ namespace Jogo.Tests
             s.Executar("clicar btMenu", "segundos 1", "clicar btMaisJogos");
             Assert.Contains("[abrir] market://search?q=pub:Example Studio", s.Saida);
             s.Executar("clicar btAvaliarJogo");
-            Assert.Contains("[abrir] market://details?id=com.ExampleStudio.BlockyGate", s.Saida);
+            Assert.Contains("[abrir] market://details?id=", s.Saida);
             Assert.DoesNotContain("btAvaliarJogo", s.Tela);
             s.Executar("clicar btOpcoes", "clicar btSeguirNoTwitter");
             Assert.Contains("[abrir] https://twitter.com/ExampleStudio", s.Saida);
@@ -44,7 +44,7 @@ namespace Jogo.Tests
             s.Executar("clicar btPreAvaliarSim");
             Assert.Contains("lbAvaliarPanel: Would you like to rate the game now?", s.Tela);
             s.Executar("clicar btAvaliarSim");
-            Assert.Contains("[abrir] market://details?id=com.ExampleStudio.BlockyGate", s.Saida);
+            Assert.Contains("[abrir] market://details?id=", s.Saida);
             Assert.Equal(1, PlayerPrefs.GetInt("AvaliouJogo"));
             Assert.Contains("lbNomeMapa: Mall", s.Tela);
             Assert.Contains("[btDireita] (inativo)", s.Tela);

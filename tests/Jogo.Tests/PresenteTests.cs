@@ -23,9 +23,10 @@ namespace Jogo.Tests
                     Assert.DoesNotContain("btPresente", s.Tela);
                     Assert.Equal(hoje, PlayerInfo.GetInstance().GetUltimoDiaJogado());
                 }
-                using (var s = new Sessao(dados, antes: DiaAnterior).NoMenu())
+                using (var s = new Sessao(dados, antes: DiaAnterior).NoMenu().NaFase())
                 {
-                    s.Executar("clicar btPresente", "segundos 2");
+                    s.Errar();
+                    s.Executar("clicar btMenu", "segundos 2", "clicar btPresente", "segundos 2");
                     int presente = s.Numero("quantidadePresente");
                     Assert.Contains(presente, new[] { 25, 50, 75 });
                     Assert.Equal(presente, s.Numero("moedas"));
@@ -35,18 +36,19 @@ namespace Jogo.Tests
                     Assert.DoesNotContain("btDobrarPresente", s.Tela);
                     s.Executar("clicar btFecharPresente");
                     Assert.DoesNotContain("btPresente", s.Tela);
+                    Assert.Equal(hoje, PlayerInfo.GetInstance().GetUltimoDiaJogado());
                 }
                 using (var s = new Sessao(dados).NoMenu())
                 {
-                    Assert.Equal(hoje, PlayerInfo.GetInstance().GetUltimoDiaJogado());
                     Assert.InRange(s.Numero("moedas"), 50, 150);
                     Assert.DoesNotContain("btPresente", s.Tela);
                 }
-            }
-            using (var s = new Sessao(dados, antes: DiaAnterior).NoMenu())
-            {
-                Assert.DoesNotContain("btPresente", s.Tela);
-                Assert.DoesNotContain("[excecao]", s.Saida);
+                using (var s = new Sessao(dados, offline: true, antes: DiaAnterior).NoMenu())
+                {
+                    Assert.DoesNotContain("btPresente", s.Tela);
+                    Assert.Equal("2026-01-01", PlayerInfo.GetInstance().GetUltimoDiaJogado());
+                    Assert.DoesNotContain("[excecao]", s.Saida);
+                }
             }
         }
     }

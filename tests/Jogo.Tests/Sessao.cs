@@ -37,7 +37,7 @@ namespace Jogo.Tests
         public Sessao(string dados = null, string loja = null, string modelo = null, string controle = null,
             bool offline = false, string lang = "en_US.UTF-8", Action antes = null)
         {
-            Dados = dados ?? Path.Combine(Path.GetTempPath(), "blocky-testes", Guid.NewGuid().ToString("N"));
+            Dados = dados ?? Path.Combine(Path.GetTempPath(), "jogo-testes", Guid.NewGuid().ToString("N"));
             Reiniciar();
             Environment.SetEnvironmentVariable("JOGO_DADOS", Dados);
             Environment.SetEnvironmentVariable("JOGO_LOJA", loja);
