@@ -152,14 +152,10 @@ public class AnalyticsHelper : MonoBehaviour
 		GoogleLogEvent("Menu Principal", "Clicou", "Ver Mais Jogos");
 	}
 
-	/// <summary>
-	/// This sends the same category, action and label as VerMaisJogos, so the two clicks cannot be
-	/// told apart on that channel.
-	/// </summary>
 	public static void AvaliarJogo()
 	{
 		AnalyticsEvent.Custom("Avaliar Jogo");
-		GoogleLogEvent("Menu Principal", "Clicou", "Ver Mais Jogos");
+		GoogleLogEvent("Menu Principal", "Clicou", "Avaliar Jogo");
 	}
 
 	public static void ToggleOpcaoEvent(string tela, string opcao, bool vl)

@@ -52,6 +52,11 @@ public class AnunciosHelper : MonoBehaviour
     /// </summary>
     private bool recebeuRewared;
     
+    /// <summary>
+    /// Set when the interstitial closes, which the plug-in may report off the main thread.
+    /// </summary>
+    private bool fechouAnuncio;
+    
     public static bool RemoveuAds(){
         return removeuAds;
     }
@@ -146,6 +151,9 @@ public class AnunciosHelper : MonoBehaviour
         }
 		if(GameInfo.GetPlataformaAndroid() == PlataformaAndroid.GOOGLE_PLAY || GameInfo.GetPlataformaAndroid() == PlataformaAndroid.SAMSUNG){
 			Debug.Log ("Requisitando Anuncio AdMob Intersticial (Starting ad)");
+			if (anuncio != null) {
+				anuncio.Destroy ();
+			}
 			anuncio = new InterstitialAd (requestId);
 			anuncio.OnAdLoaded += HandleOnAdLoaded;
 			anuncio.OnAdOpening += HandleOnAdOpened;
@@ -185,9 +193,8 @@ public class AnunciosHelper : MonoBehaviour
 
     private void HandleOnAdClosed (object sender, System.EventArgs args)
 		{
-		// Starts the cooldown and raises AoFechar, which must have a subscriber.
-		tmpUltimoAdVisto = Time.time + intervaloEntreAnuncios;
-		AoFechar();
+		// Only stores the close; the cooldown and AoFechar run from Update, on the main thread.
+		fechouAnuncio = true;
     }
 
     private void HandleOnAdLeavingApplication (object sender, System.EventArgs args)
@@ -195,13 +202,13 @@ public class AnunciosHelper : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Resets the result first so Update does not report the previous video again; under low memory
-	/// no new video is loaded.
+	/// Resets the result first so Update does not report the previous video again; under low memory,
+	/// or where there is no AdMob video (Amazon), no new video is loaded.
 	/// </summary>
 	public void RequisitarRewardedAd (){
 		resultadoRewarded = ResultadoRewarded.SEM_RESPOSTA;
         recebeuRewared = false;
-        if(poucaMemoria){
+        if(poucaMemoria || rewardBasedVideo == null){
            return;
         }
 		Debug.Log ("Requisitando Anuncio AdMob Rewarded (Starting ad)");
@@ -217,9 +224,8 @@ public class AnunciosHelper : MonoBehaviour
 	
 	public bool TemRewardedAd (){
 		bool res = false;
-		// Checks the interstitial object rather than the video, so this is false until an
-		// interstitial has been requested.
-		if (GetAnuncio() != null) {
+		// The video exists only on the AdMob platforms.
+		if (rewardBasedVideo != null) {
 			res = rewardBasedVideo.IsLoaded ();
 		}
 		return res;
@@ -254,6 +260,12 @@ public class AnunciosHelper : MonoBehaviour
 	/// closes.
 	/// </summary>
 	void Update(){
+        if(fechouAnuncio){
+            fechouAnuncio = false;
+            // Starts the cooldown and raises AoFechar, which must have a subscriber.
+            tmpUltimoAdVisto = Time.time + intervaloEntreAnuncios;
+            AoFechar();
+        }
         if(!processouRetornoRewarded && resultadoRewarded != ResultadoRewarded.SEM_RESPOSTA){
 			processouRetornoRewarded = true;
 			StartCoroutine(DelayRetornoReward());

@@ -60,8 +60,9 @@ public class Item : Slot {
    }
 
    void Desativar () {
-      // Assumes auraMesh is set, unlike Update, which checks it.
-      auraMesh.gameObject.SetActive (false);
+      if (auraMesh) {
+         auraMesh.gameObject.SetActive (false);
+      }
       meshItem.material.mainTexture = texturaItemDesativado;
    }
 

@@ -361,6 +361,12 @@ public class MainMenuManager : MonoBehaviour
 			indiceSelecao++;
 				alterarTema.Play();
 		}
+		// The rating slot can be removed while it is selected (NaoGostouDoJogo), so the index is
+		// brought back within the range.
+		if(indiceSelecao > selecaoMax)
+		{
+			indiceSelecao = selecaoMax;
+		}
 		
 		HUDHelperMenu.GetInstance().AtualizarUI(indiceSelecao,selecaoMax,temAvaliar);
 		
@@ -1032,8 +1038,7 @@ public class MainMenuManager : MonoBehaviour
 	{
 		temAvaliar = false;
 		
-		// Moves off the removed rating slot. This assumes the index was on that slot, since
-		// TrocarSelecao(0) does not clamp.
+		// Moves off the removed rating slot. This assumes the index was on that slot.
 		indiceSelecao--;
 		TrocarSelecao(0);
 	}

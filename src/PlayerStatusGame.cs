@@ -63,6 +63,7 @@ public class PlayerStatusGame : PlayerStatus
 			HUDHelperGame.GetInstance().PreencheTelaFinal(pontuacao, moedasColetadas, 
                 estrelasIneditas, motivo);
         }
+        finalizouPartida = true;
         Destroy(this);
 	}
 

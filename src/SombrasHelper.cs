@@ -23,8 +23,9 @@ public class SombrasHelper {
 		}
 		else
 		{
-			// On first run it stores off but leaves QualitySettings.shadows as it is.
+			// On first run it stores off and turns shadows off to match.
 			PlayerPrefs.SetInt("Sombras", 0);	
+			QualitySettings.shadows = ShadowQuality.Disable;
 		}
 	}
 

@@ -17,10 +17,9 @@ public class Splash : MonoBehaviour {
 	void Start () 
 	{
 		pct = 0;
-		if(telasSplash != null)
+		if(telasSplash != null && telasSplash.Length > 0)
 		{
-			// Random.Range with ints excludes the upper bound, so the index stays valid. An empty
-			// array makes it throw.
+			// Random.Range with ints excludes the upper bound, so the index stays valid.
 			Sprite spr = telasSplash[Random.Range(0, telasSplash.Length)];
 			if(spr && imgSplash){
 				imgSplash.sprite = spr;

@@ -33,7 +33,7 @@ public class Textos_ES : Textos {
 		
 		this.msgSocial = "Blocky Gate tiene Conquistas y Placas. Clic en el botón grande siguiente para conectarse a lo Google Games y desbloquear estas funciones.";
 		this.conectandoSocial = "Conectando a lo Google Games. Por favor, espere.";
-		this.conectado = "Conectando";
+		this.conectado = "Conectado";
 		this.falhouConexao = "Conexión falló";
 		this.agoraNao = "Ahora no";
 		

@@ -43,6 +43,9 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => carregado;
 
+        /// <summary>Libera o anuncio: ele nao aparece mais.</summary>
+        public void Destroy() => carregado = false;
+
         public void Show()
         {
             if (!carregado) return;

@@ -69,6 +69,13 @@ namespace Jogo.Tests
                 Assert.Contains("[btDireita] (inativo)", s.Tela);
                 Assert.DoesNotContain("btAvaliarJogo", s.Tela);
             }
+            using (var s = NaAvaliacao())
+            {
+                s.Executar("clicar btPreAvaliarNao", "clicar btLoja", "clicar btFecharLoja");
+                Assert.DoesNotContain("[excecao]", s.Saida);
+                Assert.Contains("lbNomeMapa: Mall", s.Tela);
+                Assert.Contains("[btDireita] (inativo)", s.Tela);
+            }
             using (var s = new Sessao(antes: () => RecordeNoPorto(150)).NoMenu())
             {
                 s.Executar("clicar btDireita", "clicar btDireita");

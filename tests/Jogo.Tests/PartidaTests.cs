@@ -94,6 +94,8 @@ namespace Jogo.Tests
                 vistos.Add(tipo);
                 s.Executar("segundos 1");
                 int revives = PlayerStatus.GetInstance().GetRevives(), pontos = s.Numero("acertos");
+                // A aura e opcional: um item sem ela tambem e coletado.
+                foreach (var item in Motor.Objetos.Select(o => o.GetComponent<Item>()).Where(i => i)) item.auraMesh = null;
                 s.Acertar(1);
                 switch (tipo)
                 {

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using Xunit;
 
 namespace Jogo.Tests
@@ -42,6 +43,11 @@ namespace Jogo.Tests
                 {
                     Assert.InRange(s.Numero("moedas"), 50, 150);
                     Assert.DoesNotContain("btPresente", s.Tela);
+                }
+                using (var s = new Sessao(dados, antes: () => { DiaAnterior(); PlayerPrefs.SetInt("RmvAds", 1); }).NoMenu())
+                {
+                    s.Executar("clicar btPresente");
+                    Assert.Contains("[btDobrarPresente]", s.Tela);
                 }
                 using (var s = new Sessao(dados, offline: true, antes: DiaAnterior).NoMenu())
                 {

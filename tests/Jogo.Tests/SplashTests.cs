@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,11 +22,21 @@ namespace Jogo.Tests
         }
 
         [Fact]
+        public void SemTelasDeSplashOSplashTambemVaiAoMenu()
+        {
+            using var s = new Sessao();
+            Motor.Objetos.Select(o => o.GetComponent<Splash>()).First(c => c).telasSplash = new Sprite[0];
+            s.Executar("segundos 5");
+            Assert.Equal("Menu", s.Cena);
+        }
+
+        [Fact]
         public void NaTvDaAmazonOSplashEsperaOBotao()
         {
             using var s = new Sessao(loja: "Amazon", modelo: "AFTMM");
             s.Executar("segundos 6");
             Assert.Equal("Splash", s.Cena);
+            Assert.DoesNotContain("[excecao]", s.Saida);
             Assert.Contains("pressionarBotao: Press select button to continue", s.Tela);
             s.Executar("tecla Joystick1Button0", "quadros 1");
             Assert.Equal("Menu", s.Cena);
