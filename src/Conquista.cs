@@ -11,11 +11,9 @@ public class Conquista{
 	public TipoConquista tipo;
 	
 	/// <summary>
-	/// Always returns codigoGoogleGames; the value of codigo is overwritten.
+	/// Always returns codigoGoogleGames.
 	/// </summary>
 	public string GetCodigoDaPlataformaSocial(){
-		string res = codigo;
-		res = codigoGoogleGames;
-		return res;
+		return codigoGoogleGames;
 	}
 }

@@ -159,8 +159,7 @@ public class GameManager : MonoBehaviour
         reduzirTempo = true;
 
         //Instancia a quantidade de veiculos inimigos prooposta pelo usuario e adiciona ao a lista de slots.
-        int count = 0;
-        for (count = 0; count < qtdVeiculos; count++)
+        for (int count = 0; count < qtdVeiculos; count++)
         {
             // Vehicles are queued one spacing apart in front of the player: with spacing 3 they
             // sit at +3, +6, +9 and so on.
@@ -277,8 +276,7 @@ public class GameManager : MonoBehaviour
 	*/
     private void InstanciarInimigo()
     {
-        GameObject sl = null;
-        sl = (GameObject)Instantiate(prefabVeiculo, posVeiculo, Quaternion.identity);
+        GameObject sl = (GameObject)Instantiate(prefabVeiculo, posVeiculo, Quaternion.identity);
 
         Slot slot = sl.GetComponent<Slot>();
         ReordenarPool(slot);
@@ -600,9 +598,8 @@ public class GameManager : MonoBehaviour
         int estrelasNovas = 0;
         if (playerStatus.GetNivelAtivo() != null && playerStatus.GetNivelAtivo().estrelas < estrelasConquistadas)
         {
-            //Caso supere se salva na var temporaria o numero de estelas a mais.
-            int estrelasParaCoroutine = estrelasConquistadas - playerStatus.GetNivelAtivo().estrelas;
-            estrelasNovas = estrelasParaCoroutine;
+            //Caso supere se salva o numero de estrelas a mais.
+            estrelasNovas = estrelasConquistadas - playerStatus.GetNivelAtivo().estrelas;
             playerStatus.GetNivelAtivo().estrelas = estrelasConquistadas;
             AnalyticsHelper.ConquistouEstrela(LevelManager.GetNomeDoNivel(), estrelasConquistadas);
         }

@@ -7,12 +7,10 @@ public class Placar {
 	public string codigoGameCenter;
 
 	/// <summary>
-	/// This always returns codigoGoogleGames; the codigo assignment is overwritten.
+	/// This always returns codigoGoogleGames.
 	/// </summary>
 	public string GetCodigoDaPlataformaSocial()
 	{
-		string ret = codigo;
-		ret = codigoGoogleGames;
-		return ret;
+		return codigoGoogleGames;
 	}
 }

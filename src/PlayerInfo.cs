@@ -139,19 +139,15 @@ public class PlayerInfo
 	/// Does nothing if the level already has an entry, so no duplicates are added.
 	/// </summary>
 	public void DesbloquearNivel(string nomeDoNivel){
-		bool enc = false;
 		foreach(NivelInfo nivel in niveisJogados){
 			if(nivel.nome.Equals(nomeDoNivel)){
-				enc = true;
                 return;
 			}
 		}
-        if(!enc){
-            NivelInfo mnInfo = new NivelInfo();
-            mnInfo.nome = nomeDoNivel;
-            mnInfo.desbloqueado = true;
-            niveisJogados.Add(mnInfo);
-        }
+        NivelInfo mnInfo = new NivelInfo();
+        mnInfo.nome = nomeDoNivel;
+        mnInfo.desbloqueado = true;
+        niveisJogados.Add(mnInfo);
 	}
 	
 	/// <summary>
