@@ -697,7 +697,7 @@ public class GameManager : MonoBehaviour
             {
                 temAnuncio = true;
                 // The scene loads only when the ad closes; CarregarCena removes this handler.
-                anuncioHelper.AoFechar += new AnunciosHelper.FechouAnuncio(CarregarCena);
+                anuncioHelper.AoFechar += CarregarCena;
                 anuncioHelper.MostrarAnuncio();
             }
         }
@@ -713,7 +713,7 @@ public class GameManager : MonoBehaviour
         AnunciosHelper anuncioHelper = AnunciosHelper.GetInstance();
         if (anuncioHelper != null)
         {
-            anuncioHelper.AoFechar -= new AnunciosHelper.FechouAnuncio(CarregarCena);
+            anuncioHelper.AoFechar -= CarregarCena;
             // Requests the next ad ahead of time unless one is already loaded or loading.
             if (!anuncioHelper.TemAnuncio() && !AnunciosHelper.CarregandoAnuncio())
             {
@@ -724,7 +724,7 @@ public class GameManager : MonoBehaviour
         switch (acaoPosGameOver)
         {
             case AcaoPosGameOver.JOGAR_DE_NOVO:
-                SceneManager.LoadScene((SceneManager.GetActiveScene().name));
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 break;
             case AcaoPosGameOver.VOLTAR_AO_MENU:
                 SceneManager.LoadScene("Menu");
@@ -745,7 +745,7 @@ public class GameManager : MonoBehaviour
         {
             // The handler is removed in HandleShowResult; a result other than the two handled
             // still removes it, so it never stays attached.
-            AnunciosHelper.GetInstance().AoRetornarRewarded += new AnunciosHelper.RespostaRewarded(HandleShowResult);
+            AnunciosHelper.GetInstance().AoRetornarRewarded += HandleShowResult;
             AnunciosHelper.GetInstance().MostrarRewardedAd();
             AnalyticsHelper.AnuncioFoiIniciado(true, AdvertisingNetwork.Google, "Tela de Pontos");
         }
@@ -753,7 +753,7 @@ public class GameManager : MonoBehaviour
 
     void HandleShowResult(ResultadoRewarded result)
     {
-        AnunciosHelper.GetInstance().AoRetornarRewarded -= new AnunciosHelper.RespostaRewarded(HandleShowResult);
+        AnunciosHelper.GetInstance().AoRetornarRewarded -= HandleShowResult;
         switch (result)
         {
             case ResultadoRewarded.CONCLUIDO:

@@ -98,9 +98,9 @@ public class PlayerControls : MonoBehaviour {
 		{
 			// Listeners are added on each Start and never removed, so a second PlayerControls
 			// would double every press.
-			HUDHelperGame.GetInstance().btEsquerda.onClick.AddListener(new UnityEngine.Events.UnityAction(BtGUIEsquerda));
-			HUDHelperGame.GetInstance().btDireita.onClick.AddListener(new UnityEngine.Events.UnityAction(BtGUIDireita));
-			HUDHelperGame.GetInstance().btPause.onClick.AddListener(new UnityEngine.Events.UnityAction(BtGUIPause));
+			HUDHelperGame.GetInstance().btEsquerda.onClick.AddListener(BtGUIEsquerda);
+			HUDHelperGame.GetInstance().btDireita.onClick.AddListener(BtGUIDireita);
+			HUDHelperGame.GetInstance().btPause.onClick.AddListener(BtGUIPause);
 			if(gm)
 			{
 				// This subscription is never removed, so the HUD handler stays attached after this

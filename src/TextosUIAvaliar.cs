@@ -63,8 +63,8 @@ public class TextosUIAvaliar : MonoBehaviour {
         
         // StartCoroutine cannot run on an inactive object, so selection and panel text wait for
         // the next OnEnable.
-        if(base.gameObject.activeInHierarchy) {
-            base.StartCoroutine(this.DelaySelecionarUI());
+        if(gameObject.activeInHierarchy) {
+            StartCoroutine(DelaySelecionarUI());
         }
 	}
     
